@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Axis
+/// </summary>
+public enum MegaAffect
+{
+    X,
+    Y,
+    Z,
+    XY,
+    XZ,
+    YZ,
+    XYZ,
+    None,
+}

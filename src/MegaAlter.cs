@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Alternat type
+/// </summary>
+public enum MegaAlter
+{
+    Offset,
+    Scale,
+    Both,
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Axis
+/// </summary>
+public enum MegaAxis
+{
+    X,
+    Y,
+    Z,
+}

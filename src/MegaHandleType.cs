@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// How a handle may be moved.
+/// </summary>
+public enum MegaHandleType
+{
+    Position,
+    Free,
+}

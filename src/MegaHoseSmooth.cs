@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Which parts of a hose are smoothed.
+/// </summary>
+public enum MegaHoseSmooth
+{
+    SMOOTHALL,
+    SMOOTHNONE,
+    SMOOTHSIDES,
+    SMOOTHSEGS,
+}

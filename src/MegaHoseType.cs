@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Cross-section shape of a hose.
+/// </summary>
+public enum MegaHoseType
+{
+    Round,
+    Rectangle,
+    DSection,
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Bezier or Hermite morph animation
+/// </summary>
+public enum MegaMorphAnimType
+{
+    Bezier,
+    Hermite,
+}

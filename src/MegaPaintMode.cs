@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Painting mode for modifier
+/// </summary>
+public enum MegaPaintMode
+{
+    Add,
+    Subtract,
+    Set,
+    Multiply,
+}
