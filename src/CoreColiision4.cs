@@ -81,11 +81,11 @@ public class CoreColiision4 : MonoBehaviour {
 		if(farFlag){
 			for(int i=0; i<size; i++){
 				objects[i].transform.position = Vector3.Lerp(obPosition[i], obPosition[i].normalized*5.0f, movingFactor);
-				// movingFactor grows once per body, not per step: with three bodies it rises 0.12
-				// per FixedUpdate and ends after nine steps.
-				movingFactor += 0.04f;
 				objects[i].transform.position = new Vector3(0f, objects[i].transform.position.y, objects[i].transform.position.z);
 			}	
+			// One step per FixedUpdate, so every body lerps by the same factor and the push ends
+			// after 25 steps.
+			movingFactor += 0.04f;
 			if(movingFactor >= 1.0f){
 				farFlag = false;
 				movingFactor = 0.0f;

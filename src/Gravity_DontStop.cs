@@ -42,7 +42,7 @@ public class Gravity_DontStop : MonoBehaviour
     {
         // The center is read once per step, before any body moves, so every non-zero group pulls
         // toward the same point during this step.
-        center = ObjectListSystem.CenterPosition();
+        center = ObjectListSystem.CenterPosition(0);
         for (int i = 0; i < ObjectListSystem.instance.groupNum; i++)
         {
             foreach (NewtonBody body in ObjectListSystem.instance.bodies[i])

@@ -19,5 +19,6 @@ public class LogoScene : MonoBehaviour {
         PlayerPrefs.SetInt("StartQuiz", 0);
         
         yield return new WaitForSeconds(3.0f);
+        Application.LoadLevel("Home");
 	}
 }

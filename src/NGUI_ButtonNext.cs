@@ -222,7 +222,7 @@ public class NGUI_ButtonNext : MonoBehaviour
             }
             else if (Application.loadedLevelName.Contains("3") == true && state == 1)
             {
-                if (PlayerPrefs.GetInt("Tutorial3") == 1)
+                if (PlayerPrefs.GetInt("Tutorial31") == 1)
                 {
                     TutorialPanel.instance.TutorialSkip();
                 }

@@ -136,7 +136,7 @@ public class QuizManager : MonoBehaviour {
 
 	public void OpenPopupPanel() {
 		if (GlobalMethod.instance.ReturnSceneNumber() == "-2") {
-			PlayerPrefs.SetInt("SetStartQuiz", 1);
+			PlayerPrefs.SetInt("StartQuiz", 1);
 		}
 		isActivePopupBoard = true;
 		PopupPanel.alpha = 1;

@@ -55,6 +55,7 @@ public class ResultManager : MonoBehaviour {
 
 	public void OnClickDescriptionButton(int clickNum)
 	{
+		DescriptionManager.instance.OnOpenDescriptionBoard(clickNum);
 	}
 	// Use this for initialization
 	void Start () {

@@ -85,7 +85,7 @@ public class blurPanel : MonoBehaviour {
 				}else if(Application.loadedLevelName.Contains("2") && PlayerPrefs.GetInt ("Tutorial2") == 0){
 					PlayerPrefs.SetInt ("Tutorial2", 1);
 					TutorialPanel.instance.OpenTutorial();
-				}else if(Application.loadedLevelName.Contains("3") && PlayerPrefs.GetInt ("Tutorial3") == 0){
+				}else if(Application.loadedLevelName.Contains("3") && PlayerPrefs.GetInt ("Tutorial31") == 0){
 					PlayerPrefs.SetInt ("Tutorial31", 1);
 					TutorialPanel.instance.OpenTutorial();
 				}else if(Application.loadedLevelName.Contains("4") && PlayerPrefs.GetInt ("Tutorial4") == 0){
