@@ -34,7 +34,10 @@ public abstract class GameTest : IDisposable
 	protected static GameObject Go (string name, GameObject parent = null)
 	{
 		GameObject go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent.transform;
+		if (parent == null) return go;
+		go.transform.parent = parent.transform;
+		go.transform.localPosition = Vector3.zero;
+		go.transform.localScale = Vector3.one;
 		return go;
 	}
 
@@ -67,6 +70,7 @@ public abstract class GameTest : IDisposable
 	protected static NGUI_ButtonNext NextButton ()
 	{
 		GameObject panel = Go("NextPanel");
+		panel.transform.position = new Vector3(0, -1000, 0);
 		panel.AddComponent<UIPanel>();
 		TweenAlpha twinkle = panel.AddComponent<TweenAlpha>();
 		twinkle.style = UITweener.Style.PingPong;
@@ -80,6 +84,7 @@ public abstract class GameTest : IDisposable
 	protected static TutorialPanel Tutorial ()
 	{
 		UIPanel panel = Add<UIPanel>("Tutorial");
+		panel.transform.position = new Vector3(0, -1000, 0);
 		panel.alpha = 0f;
 		Go("ButtonClose", panel.gameObject);
 		return panel.gameObject.AddComponent<TutorialPanel>();
@@ -88,6 +93,7 @@ public abstract class GameTest : IDisposable
 	protected static blurPanel Blur ()
 	{
 		GameObject go = Go("Blur");
+		go.transform.position = new Vector3(0, -1000, 0);
 		go.AddComponent<UIPanel>();
 		go.AddComponent<TweenAlpha>().enabled = false;
 		Go("BlurCollider", go).AddComponent<BoxCollider>();
@@ -123,14 +129,14 @@ public abstract class GameTest : IDisposable
 		return done();
 	}
 
-	/// <summary>Frames in real time, for answers from the quiz server.</summary>
+	/// <summary>Frames at the player's pace in real time, for answers from the quiz server.</summary>
 	protected static bool WaitFor (Func<bool> done)
 	{
 		DateTime end = DateTime.Now.AddSeconds(10);
 		while (!done() && DateTime.Now < end)
 		{
 			Host.Frame();
-			Thread.Sleep(2);
+			Thread.Sleep(16);
 		}
 		return done();
 	}

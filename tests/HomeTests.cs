@@ -129,6 +129,7 @@ public class HomeTests : GameTest
 		GameObject.Find("Title").GetComponent<StartQuestion>().StartQuestionInMain();
 		Assert.True(WaitFor(() => QuizManager.instance.board.alpha == 1f));
 		Assert.Equal(QuizDataLoader.instance.questionList[0].question, QuizManager.instance.QuestionLabel.text);
+		Assert.Empty(Host.errors);
 		Host.Run(3f);
 		Assert.Equal("Home", Application.loadedLevelName);
 	}
