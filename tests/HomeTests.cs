@@ -134,6 +134,25 @@ public class HomeTests : GameTest
 		Assert.Equal("Home", Application.loadedLevelName);
 	}
 
+	[Fact]
+	public void With_the_quiz_on_but_the_server_down_the_tap_falls_back_to_the_next_scene ()
+	{
+		StartServer();
+		server.Stop();
+		Host.AddScene("Home", () => BuildHome(true));
+		Host.AddScene("1", () => {});
+		Host.LoadScene("Home");
+		Host.Frame();
+		new_mainAnim.instance.touchEnableSet();
+
+		GameObject.Find("Title").GetComponent<StartQuestion>().StartQuestionInMain();
+		Assert.True(WaitFor(() => QuizDataLoader.instance.isConnectError));
+		Assert.Equal(0f, QuizManager.instance.ErrorBoard.alpha);
+		Assert.True(RunUntil(() => new_mainAnim.instance.done, 5.5f));
+		Host.Run(2.6f);
+		Assert.Equal("1", Application.loadedLevelName);
+	}
+
 	void BuildOptions ()
 	{
 		AppWide();

@@ -158,6 +158,64 @@ public class LessonFlowTests : GameTest
 		Assert.Equal("Home", Application.loadedLevelName);
 	}
 
+	static UILabel ScriptLabel (GameObject row, int height, int signal, int num)
+	{
+		UILabel label = Add<UILabel>("Label" + signal, row);
+		label.height = height;
+		label.gameObject.AddComponent<LabelAlpha>().SignalNum = signal;
+		if (num > 0) label.gameObject.AddComponent<SetLabelHeight>().num = num;
+		return label;
+	}
+
+	[Fact]
+	public void The_script_panel_scrolls_back_into_the_current_section_and_lights_the_labels_it_has_reached ()
+	{
+		ScriptPanel script = null;
+		Load("4", () =>
+		{
+			script = Add<ScriptPanel>("ScriptPanel");
+			script.gameObject.AddComponent<UIPanel>();
+			script.Table = Go("Table", script.gameObject);
+			GameObject row = Go("Row", Go("Column", Go("Scroll", script.Table)));
+			ScriptLabel(row, 350, 1, 0);
+			ScriptLabel(row, 500, 2, 1);
+			ScriptLabel(row, 400, 3, 2);
+			script.FrameHeight = 300;
+			script.isQuestion = new[] { false, true, false };
+			script.buttons = Add<UIPanel>("Buttons");
+			foreach (string name in new[] { "OK", "Check", "Next" }) Add<UIPanel>(name, script.buttons.gameObject);
+			script.scrollBar = Add<UIScrollBar>("ScrollBar");
+			script.scriptCol = Add<BoxCollider>("ScriptCollider");
+			script.barBackCol = Add<BoxCollider>("BarBack");
+			script.barForeCol = Add<BoxCollider>("BarFore");
+		});
+		Host.Run(0.1f);
+		Assert.Equal(1, script.State_get);
+		Assert.True(ScriptPanel.isOn);
+		Assert.Equal(1f, GameObject.Find("Label1").GetComponent<UILabel>().alpha);
+		Assert.Equal(0.2f, GameObject.Find("Label2").GetComponent<UILabel>().alpha);
+
+		script.scrollBar.value = 0.5f;
+		Host.Run(1.5f);
+		Assert.InRange(script.scrollBar.value, 50f / 950f - 0.001f, 50f / 950f + 0.01f);
+
+		script.NextState();
+		Host.Run(0.6f);
+		Assert.InRange(script.scrollBar.value, 350f / 950f - 0.02f, 350f / 950f);
+		Assert.Equal(1f, GameObject.Find("Label2").GetComponent<UILabel>().alpha);
+		Assert.True(script.buttonOn);
+		Assert.False(script.scriptCol.enabled);
+		Assert.Equal(0f, GameObject.Find("Next").GetComponent<UIPanel>().alpha);
+
+		script.OKButton();
+		Host.Run(0.1f);
+		Assert.Equal(3, script.State_get);
+		Assert.True(script.scriptCol.enabled);
+		Assert.Equal(1f, GameObject.Find("Next").GetComponent<UIPanel>().alpha);
+		Assert.Equal(1f, GameObject.Find("Label3").GetComponent<UILabel>().alpha);
+		Assert.Empty(Host.errors);
+	}
+
 	[Fact]
 	public void Next_Prev_Reset_and_Home_buttons_change_scene_and_report_it_with_the_seconds_since_the_last_report ()
 	{

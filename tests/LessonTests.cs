@@ -271,6 +271,40 @@ public class LessonTests : GameTest
 		Assert.Empty(Host.errors);
 	}
 
+	[Fact]
+	public void Each_clone_of_the_velocity_arrow_is_a_grey_ghost_that_fades_once_eight_newer_ones_follow ()
+	{
+		Load("5", () =>
+		{
+			GameObject live = Go("LiveArrow");
+			live.transform.position = new Vector3(1, 1, 1);
+			live.transform.localScale = Vector3.one * 2;
+			live.AddComponent<SpriteRenderer>();
+			live.AddComponent<Animator>();
+			Add<arrowClone>("Cloner").cObject = live;
+		});
+		arrowClone cloner = GameObject.Find("Cloner").GetComponent<arrowClone>();
+		Host.Frame();
+		GameObject[] clones = new GameObject[9];
+		for (int i = 0; i < 9; i++)
+		{
+			cloner.cloning();
+			clones[i] = cloner.clone;
+		}
+
+		Assert.Equal("LiveArrow(Clone)", clones[0].name);
+		Assert.Equal(0.9f, clones[0].transform.position.y, 4);
+		Assert.Equal(2f, clones[0].transform.localScale.x);
+		Assert.False(clones[0].GetComponent<Animator>().enabled);
+		Assert.Equal(0.6f, clones[0].GetComponent<SpriteRenderer>().color.a);
+		Host.Run(0.3f);
+		Assert.True(clones[0].GetComponent<SpriteRenderer>().color.a < 0.4f);
+		Assert.Equal(0.6f, clones[1].GetComponent<SpriteRenderer>().color.a);
+		Host.Run(0.5f);
+		Assert.True(clones[0] == null);
+		Assert.True(clones[1] != null);
+	}
+
 	static GameObject Prefab (string name, GameObject prefabs)
 	{
 		GameObject go = Go(name, prefabs);

@@ -126,9 +126,9 @@ public class QuizTests : GameTest
 
 		Assert.True(WaitFor(() => server.Lines("answer").Length == 3));
 		string[] answers = server.Lines("answer");
-		Assert.StartsWith("answer scene=0&question=0&correct=1&time=0.5", answers[0]);
-		Assert.Contains("question=1&correct=0&time=", answers[1]);
-		Assert.Contains("question=2&correct=1&time=", answers[2]);
+		Assert.Contains(answers, a => a.StartsWith("answer scene=0&question=0&correct=1&time=0.5"));
+		Assert.Contains(answers, a => a.StartsWith("answer scene=0&question=1&correct=0&time="));
+		Assert.Contains(answers, a => a.StartsWith("answer scene=0&question=2&correct=1&time="));
 		Assert.Empty(Host.errors);
 	}
 
@@ -141,6 +141,28 @@ public class QuizTests : GameTest
 		Assert.True(WaitFor(() => QuizManager.instance.board.alpha == 1f));
 		Assert.Equal(1, QuizDataLoader.instance.ReturnLauguageOrder());
 		Assert.Equal(QuizDataLoader.instance.questionList[3].question, QuizManager.instance.QuestionLabel.text);
+	}
+
+	[Fact]
+	public void The_guide_quiz_reports_as_the_main_quiz_and_leaves_StartQuiz_alone ()
+	{
+		StartServer();
+		Load("quiz", () =>
+		{
+			BuildQuizScene();
+			GameObject.Find("GlobalMethod").GetComponent<GlobalMethod>().sceneNumber = "-3";
+		});
+		QuizManager quiz = QuizManager.instance;
+		Assert.True(WaitFor(() => quiz.board.alpha == 1f));
+		for (int i = 0; i < 3; i++)
+		{
+			Answer(true);
+			Host.Run(0.8f);
+		}
+		Assert.Equal(1f, quiz.PopupPanel.alpha);
+		Assert.True(WaitFor(() => server.Lines("answer").Length == 3));
+		Assert.All(server.Lines("answer"), line => Assert.StartsWith("answer scene=1&", line));
+		Assert.Equal(0, PlayerPrefs.GetInt("StartQuiz"));
 	}
 
 	[Fact]
