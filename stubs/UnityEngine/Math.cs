@@ -12,11 +12,9 @@ namespace UnityEngine
 		public static Vector2 one { get { return new Vector2(1f, 1f); } }
 		public float magnitude { get { return Mathf.Sqrt(x * x + y * y); } }
 		public static float Distance (Vector2 a, Vector2 b) { return (a - b).magnitude; }
-		public static Vector2 operator + (Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator - (Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
 		public static implicit operator Vector3 (Vector2 v) { return new Vector3(v.x, v.y, 0f); }
 		public static implicit operator Vector2 (Vector3 v) { return new Vector2(v.x, v.y); }
-		public override string ToString () { return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ")"; }
 	}
 
 	public struct Vector3
@@ -230,7 +228,6 @@ namespace UnityEngine
 		public static float Sin (float f) { return (float)Math.Sin(f); }
 		public static float Cos (float f) { return (float)Math.Cos(f); }
 		public static float Atan2 (float y, float x) { return (float)Math.Atan2(y, x); }
-		public static float Min (float a, float b) { return Math.Min(a, b); }
 		public static float Max (float a, float b) { return Math.Max(a, b); }
 		public static float Clamp (float value, float min, float max) { return value < min ? min : value > max ? max : value; }
 		public static float Clamp01 (float value) { return Clamp(value, 0f, 1f); }

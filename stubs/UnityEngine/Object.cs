@@ -50,7 +50,6 @@ namespace UnityEngine
 		internal bool activeSelfValue = true, keep;
 		public string tag = "Untagged";
 
-		public GameObject () : this("New Game Object") {}
 		public GameObject (string name)
 		{
 			this.name = name;
@@ -87,7 +86,6 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T> () { return GetComponents<T>().FirstOrDefault(); }
-		public Component GetComponent (Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
 		public T[] GetComponents<T> () { return components.OfType<T>().ToArray(); }
 		public T GetComponentInChildren<T> () { return GetComponentsInChildren<T>().FirstOrDefault(); }
 		// Self first, then the children, active objects only.
@@ -125,7 +123,6 @@ namespace UnityEngine
 		public Transform transform { get { return gameObjectValue.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public T GetComponent<T> () { return gameObject.GetComponent<T>(); }
-		public Component GetComponent (Type type) { return gameObject.GetComponent(type); }
 		public T[] GetComponents<T> () { return gameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T> () { return gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T> () { return gameObject.GetComponentsInChildren<T>(); }
@@ -210,8 +207,6 @@ namespace UnityEngine
 		}
 		public Vector3 lossyScale { get { return parentValue == null ? localScaleValue : Vector3.Scale(parentValue.lossyScale, localScaleValue); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild (int index) { return children[index]; }
