@@ -115,6 +115,41 @@ public class LessonFlowTests : GameTest
 	}
 
 	[Fact]
+	public void With_tutorials_switched_off_each_lesson_skips_its_tutorial_except_lesson_5 ()
+	{
+		PlayerPrefs.SetInt("tutorial", 1);
+		System.Action lesson = () =>
+		{
+			Lesson();
+			Blur();
+		};
+		Host.AddScene("Home", () => {});
+		Host.AddScene("4", lesson);
+		Host.AddScene("5", lesson);
+		Host.LoadScene("4");
+		Host.Run(1.1f);
+		Assert.True(ButtonConstraint.disableFlag);
+		blurPanel.instance.CloseBlur();
+		Host.Run(0.7f);
+		Assert.False(TutorialPanel.onFlag);
+		Assert.False(ButtonConstraint.disableFlag);
+		Assert.Equal(0f, TutorialPanel.instance.GetComponent<UIPanel>().alpha);
+
+		NGUI_ButtonNext next = NGUI_ButtonNext.instance;
+		next.ScriptOn[0] = false;
+		next.gameObject.SendMessage("NextOnClick");
+		Assert.True(RunUntil(() => next.state == 2, 1f));
+		Assert.False(TutorialPanel.onFlag);
+
+		Host.LoadScene("5");
+		Host.Run(1.1f);
+		blurPanel.instance.CloseBlur();
+		Host.Run(0.7f);
+		Assert.True(TutorialPanel.onFlag);
+		Assert.Equal(1f, TutorialPanel.instance.GetComponent<UIPanel>().alpha);
+	}
+
+	[Fact]
 	public void Escape_closes_the_blur_the_tutorial_and_the_menu_in_turn_then_steps_back_a_scene ()
 	{
 		Host.AddScene("Logo", () => {});

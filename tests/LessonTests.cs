@@ -16,46 +16,64 @@ public class LessonTests : GameTest
 	static bool NextUnlocked () { return NGUI_ButtonNext.instance.GetComponent<BoxCollider>().enabled; }
 	static bool NextTwinkles () { return NGUI_ButtonNext.instance.transform.parent.GetComponent<TweenAlpha>().enabled; }
 
+	static MainCameraWork Globe ()
+	{
+		Camera camera = MainCamera(new Vector3(0, 0, -10), Vector3.zero, true);
+		NextButton();
+		TutorialPanel tutorial = Tutorial();
+		Blur();
+		RotatePlane plane = Add<RotatePlane>("RotatePlane");
+		plane.panel = Go("RotatePanel").transform;
+		GameObject earth = Ball<Transform>("Earth", Vector3.zero, 4, false).gameObject;
+		ObjectClick click = Add<ObjectClick>("ObjectClick");
+		click.bus = Ball<Transform>("Bus", new Vector3(0, 0, -3), 1, false).gameObject;
+		click.ship = Ball<Transform>("Ship", new Vector3(3, 2, -3), 1, false).gameObject;
+		click.cloud = Ball<Transform>("Cloud", new Vector3(-3, 2, -3), 1, false).gameObject;
+		click.sprite = Add<UISprite>("TutorialButton");
+		click.sprite.gameObject.AddComponent<BoxCollider>();
+		tutorial.click = click;
+		MainCameraWork work = Add<MainCameraWork>("CameraWork");
+		work.mainCamera = camera;
+		work.objectClick = click;
+		work.rotatePlane = plane;
+		work.earth = earth;
+		work.arrowBus = Hidden("ArrowBus");
+		work.arrowShip = Hidden("ArrowShip");
+		work.arrowCloud = Hidden("ArrowCloud");
+		work.gyroBus = Add<UIPanel>("GyroBus");
+		work.uiCamera = Add<Camera>("UICamera");
+		work.imageBus = Add<UISprite>("ImageBus");
+		work.ui_bus = Go("BusUI");
+		work.BusInRotatePlane = Go("BusInPlane");
+		work.BusHandle = new[] { Go("Handle") };
+		Disabled(work.BusHandle[0].AddComponent<HingeJoint2D>());
+		click.mainCameraWork = work;
+		MainCameraLookAt look = Add<MainCameraLookAt>("LookAt");
+		look.mainCamera = camera;
+		look.objectClick = click;
+		look.mainCameraWork = work;
+		return work;
+	}
+
 	[Fact]
 	public void Globe_tapping_the_bus_zooms_in_and_tapping_the_earth_passes_the_step ()
 	{
 		MainCameraWork work = null;
 		Load("1", () =>
 		{
-			Camera camera = MainCamera(new Vector3(0, 0, -10), Vector3.zero, true);
-			NextButton();
-			Tutorial();
-			Blur();
-			RotatePlane plane = Add<RotatePlane>("RotatePlane");
-			plane.panel = Go("RotatePanel").transform;
-			GameObject earth = Ball<Transform>("Earth", Vector3.zero, 4, false).gameObject;
-			ObjectClick click = Add<ObjectClick>("ObjectClick");
-			click.bus = Ball<Transform>("Bus", new Vector3(0, 0, -3), 1, false).gameObject;
-			click.ship = Ball<Transform>("Ship", new Vector3(3, 2, -3), 1, false).gameObject;
-			click.cloud = Ball<Transform>("Cloud", new Vector3(-3, 2, -3), 1, false).gameObject;
-			click.sprite = Add<UISprite>("TutorialButton");
-			click.sprite.gameObject.AddComponent<BoxCollider>();
-			TutorialPanel.instance.click = click;
-			work = Add<MainCameraWork>("CameraWork");
-			work.mainCamera = camera;
-			work.objectClick = click;
-			work.rotatePlane = plane;
-			work.earth = earth;
-			work.arrowBus = Hidden("ArrowBus");
-			work.arrowShip = Hidden("ArrowShip");
-			work.arrowCloud = Hidden("ArrowCloud");
-			work.gyroBus = Add<UIPanel>("GyroBus");
-			work.uiCamera = Add<Camera>("UICamera");
-			work.imageBus = Add<UISprite>("ImageBus");
-			work.ui_bus = Go("BusUI");
-			work.BusInRotatePlane = Go("BusInPlane");
-			click.mainCameraWork = work;
-			MainCameraLookAt look = Add<MainCameraLookAt>("LookAt");
-			look.mainCamera = camera;
-			look.objectClick = click;
-			look.mainCameraWork = work;
+			work = Globe();
+			StateSystem_1 steps = Add<StateSystem_1>("StateSystem");
+			steps.mainCamWork = work;
+			steps.navi = Add<Navigator>("Navigator");
+			steps.navi.size = 3;
+			steps.navi.state = 2;
+			steps.navi.dots = new[] { Add<UISprite>("Dot1"), Add<UISprite>("Dot2"), Add<UISprite>("Dot3") };
+			foreach (UISprite dot in steps.navi.dots) dot.gameObject.AddComponent<TweenAlpha>();
+			steps.script = Disabled(Add<ScriptPanel>("Script"));
+			steps.label1 = Go("Label1");
+			steps.label2 = Hidden("Label2");
 			TouchManage touch = Add<TouchManage>("TouchManage");
-			touch.earth = earth;
+			touch.earth = work.earth;
 			touch.busUI = work.ui_bus;
 			touch.camWork = work;
 			touch.success = Add<PanelAppear>("Success");
@@ -68,7 +86,9 @@ public class LessonTests : GameTest
 		Host.Run(4f);
 		Assert.Equal(work.STATE_BUS, work.STATE);
 
-		work.OnClickButtonInsideNext();
+		GameObject.Find("Navigator").GetComponent<Navigator>().NextState();
+		Host.Run(0.05f);
+		Assert.True(GameObject.Find("Label2").activeSelf);
 		Assert.True(RunUntil(() => work.STATE == work.STATE_START, 5f));
 		Quaternion turning = work.rotatePlane.transform.rotation;
 		Host.Frame();
@@ -90,6 +110,36 @@ public class LessonTests : GameTest
 		Assert.True(GameObject.Find("Success").GetComponent<UIPanel>().alpha > 0.9f);
 		Assert.True(work.factor < 1f);
 		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void In_the_bus_the_handles_swing_with_the_tilt_up_to_45_degrees_and_hold_still_when_the_phone_lies_flat ()
+	{
+		MainCameraWork work = null;
+		Load("1", () =>
+		{
+			work = Globe();
+			gyroTest gyro = Add<gyroTest>("Gyro");
+			gyro.target = Go("GyroTarget").transform;
+			gyro.gyroBus = work.gyroBus;
+		});
+		Transform handle = work.BusHandle[0].transform;
+		Input.gyro.gravity = new Vector3(0.3f, -0.9f, 0.3f);
+		Input.gyro.attitude = Quaternion.Euler(20, 0, 20);
+		Host.Run(2f);
+		Assert.True(Input.gyro.enabled);
+		Assert.Equal(340f, handle.localEulerAngles.z, 0);
+		Assert.Equal(new Vector3(1.5f, -4.5f, 0), GameObject.Find("GyroTarget").transform.position);
+
+		Input.gyro.attitude = Quaternion.Euler(0, 340, 0);
+		Host.Run(1f);
+		Assert.Equal(315f, handle.localEulerAngles.z, 0);
+
+		Input.gyro.gravity = new Vector3(0, 0, -1);
+		Input.gyro.attitude = Quaternion.identity;
+		Host.Run(1f);
+		Assert.Equal(315f, handle.localEulerAngles.z, 0);
+		Assert.Equal(new Vector3(0, -1, 0), GameObject.Find("GyroTarget").transform.position);
 	}
 
 	static NewtonBody Body (string name, Vector3 position, float scale, float mass)
@@ -215,41 +265,53 @@ public class LessonTests : GameTest
 		Assert.Equal(Vector3.zero, GameObject.Find("Acceleration").transform.localScale);
 	}
 
+	/// <summary>Lesson 5's velocity arrow, seen from above, heading along +x.</summary>
+	static DynamicArrow1 Arrow (Vector3 position)
+	{
+		NextButton();
+		Tutorial();
+		MainCamera(new Vector3(0, 14, 0), new Vector3(90, 0, 0), false);
+		GameObject go = Go("Arrow");
+		go.transform.position = position;
+		DynamicArrow1 arrow = go.AddComponent<DynamicArrow1>();
+		arrow.bend = go.AddComponent<MegaBend>();
+		arrow.ripple = go.AddComponent<MegaRipple>();
+		arrow.head = Add<SpriteRenderer>("Head", go);
+		arrow.position = Go("Pivot", go).transform;
+		arrow.movePoint = Go("MovePoint", go).transform;
+		arrow.movePoint.localPosition = new Vector3(5, 0, 0);
+		arrow.arrowPoint = Go("ArrowPoint").transform;
+		lookPoint look = Add<lookPoint>("LookPoint");
+		look.dyArrow = arrow;
+		arrow.lookPoint = look.transform;
+		dotArrow dot = Add<dotArrow>("DotArrow", go);
+		dot.arrowPoint = dot.head = arrow.arrowPoint;
+		dot.arrowPosi = Go("DotHead", dot.gameObject).transform;
+		dot.fixedPoint = arrow.position;
+		arrow.dotArrow = dot;
+		arrow.sphere = Add<SphereCollider>("Handle", go);
+		return arrow;
+	}
+
+	static particleGroup Particles ()
+	{
+		particleGroup particles = Add<particleGroup>("Particles");
+		particles.p1 = Go("P1").transform;
+		particles.p2 = Go("P2").transform;
+		particles.p3 = Go("P3").transform;
+		return particles;
+	}
+
 	[Fact]
 	public void Velocity_arrow_stops_at_the_mark_then_dragged_and_released_it_flies_the_new_way_and_unlocks_Next ()
 	{
 		DynamicArrow1 arrow = null;
 		Load("5", () =>
 		{
-			NextButton();
-			Tutorial();
-			MainCamera(new Vector3(0, 14, 0), new Vector3(90, 0, 0), false);
-			GameObject go = Go("Arrow");
-			go.transform.position = new Vector3(-5, 0, 0);
-			arrow = go.AddComponent<DynamicArrow1>();
-			arrow.bend = go.AddComponent<MegaBend>();
-			arrow.ripple = go.AddComponent<MegaRipple>();
-			arrow.head = Add<SpriteRenderer>("Head", go);
-			arrow.position = Go("Pivot", go).transform;
-			arrow.movePoint = Go("MovePoint", go).transform;
-			arrow.movePoint.localPosition = new Vector3(5, 0, 0);
-			arrow.arrowPoint = Go("ArrowPoint").transform;
-			lookPoint look = Add<lookPoint>("LookPoint");
-			look.dyArrow = arrow;
-			arrow.lookPoint = look.transform;
-			dotArrow dot = Add<dotArrow>("DotArrow", go);
-			dot.arrowPoint = dot.head = arrow.arrowPoint;
-			dot.arrowPosi = Go("DotHead", dot.gameObject).transform;
-			dot.fixedPoint = arrow.position;
-			arrow.dotArrow = dot;
-			arrow.sphere = Add<SphereCollider>("Handle", go);
+			arrow = Arrow(new Vector3(-5, 0, 0));
 			arrow.go = true;
-			particleGroup particles = Add<particleGroup>("Particles");
-			particles.p1 = Go("P1").transform;
-			particles.p2 = Go("P2").transform;
-			particles.p3 = Go("P3").transform;
-			Dy_second second = go.AddComponent<Dy_second>();
-			second.particle = particles;
+			Dy_second second = arrow.gameObject.AddComponent<Dy_second>();
+			second.particle = Particles();
 			second.direct = Hidden("Direct");
 		});
 		Assert.True(RunUntil(() => !arrow.go && arrow.clickOn, 1f));
@@ -268,6 +330,67 @@ public class LessonTests : GameTest
 		Assert.Equal(0.6f, arrow.direction.z, 2);
 		Assert.True(RunUntil(NextUnlocked, 3f));
 		Assert.True(arrow.transform.position.x > 20f && arrow.transform.position.z > 14f);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void On_the_hexagon_a_release_that_does_not_stick_fails_and_the_run_restarts_from_the_start ()
+	{
+		DynamicArrow1 arrow = null;
+		Dy_third third = null;
+		Load("5", () =>
+		{
+			TabScreenControl hint = Add<TabScreenControl>("Hint");
+			hint.gameObject.AddComponent<UIPanel>();
+			hint.gameObject.AddComponent<TweenAlpha>();
+			arrow = Arrow(new Vector3(-8, 0, 6));
+			third = arrow.gameObject.AddComponent<Dy_third>();
+			third.control = hint;
+			third.particle = Particles();
+			third.posi = arrow.position;
+			third.trail = arrow.gameObject.AddComponent<TrailRenderer>();
+			third.fail = Add<PanelAppear>("Fail");
+			third.fail.gameObject.AddComponent<UIPanel>().alpha = 0f;
+			hexaPart[] sides = new hexaPart[6];
+			for (int i = 0; i < 6; i++)
+			{
+				sides[i] = Add<hexaPart>("Hexa" + (i + 1));
+				sides[i].gameObject.AddComponent<SpriteRenderer>();
+				sides[i].dyArrow = arrow;
+			}
+			sides[5].transform.position = new Vector3(-8, 2, -4);
+			third.hexa1 = sides[0];
+			third.hexa2 = sides[1];
+			third.hexa3 = sides[2];
+			third.hexa4 = sides[3];
+			third.hexa5 = sides[4];
+			third.hexa6 = sides[5];
+			arrow.third = third;
+		});
+		Host.Frame();
+		Press(new Vector3(10, 0, 10));
+		Release();
+		Assert.True(arrow.go);
+		Assert.True(RunUntil(() => third.state == 1, 1f));
+		Assert.Equal(-4.3688f, arrow.transform.position.x, 3);
+		Assert.True(third.hexa1.on);
+		Assert.False(arrow.go);
+
+		PressInFixedStep(arrow.transform.position, () => arrow.click);
+		Point(arrow.transform.position + new Vector3(0, 0, 4));
+		Host.Run(0.1f);
+		Release();
+		Host.Run(0.3f);
+		Assert.False(arrow.isCorect);
+		Assert.False(third.hexa1.on);
+		Assert.True(third.fail.GetComponent<UIPanel>().alpha > 0f);
+		Host.Run(1.8f);
+		Assert.False(third.trail.enabled);
+		Assert.True(RunUntil(() => arrow.isCorect, 1.5f));
+		Assert.Equal(0, third.state);
+		Assert.True(third.trail.enabled);
+		Assert.Equal(new Vector3(-12.6f, 0, -8.61f), arrow.transform.localPosition);
+		Assert.Equal(new Vector3(-8, 0, -4), arrow.movePoint.position);
 		Assert.Empty(Host.errors);
 	}
 
