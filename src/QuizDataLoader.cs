@@ -29,7 +29,11 @@ public class QuizDataLoader : MonoBehaviour {
 		_instance = this;
 	}
 
+	// Once the questions are in, the quiz goes on with them and asks no more.
 	public void TryConnect(){
+		if(isLoading){
+			return;
+		}
 		WWWHelper.instance.OnHttpRequest -= OnHttpRequest;
 		WWWHelper.instance.OnHttpRequest += OnHttpRequest;
 		WWWHelper.instance.get(REQUEST_ID, GlobalMethod.instance.url + "/quiz");

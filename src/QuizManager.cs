@@ -400,6 +400,7 @@ public class QuizManager : MonoBehaviour {
 						0);
 			item.SetActive(true);
 			item.name = "Item" + i;
+			item.GetComponent<ClickAnswer>().num = i;
 			answerSprite[i] = item.GetComponent<UISprite>();
 			answerLabel[i] = item.GetComponentInChildren<UILabel>();
 			answerCollider[i] = item.GetComponent<BoxCollider>();

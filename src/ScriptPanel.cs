@@ -160,6 +160,8 @@ public class ScriptPanel : MonoBehaviour {
 			TweenAlpha tw = TweenAlpha.Begin(buttons.gameObject, 0.3f, 1f);
 			tw.animationCurve = AnimationCurve.EaseInOut(0f, 0f, 0.3f, 1f);
 			scrollBar.transform.localPosition = new Vector3(originPosi.x + 1500f, originPosi.y, originPosi.z);
+			okBtn.alpha = 1f;
+			retryBtn.alpha = 1f;
 			nextBtn.alpha = 0f;
 			if(Application.loadedLevelName.Contains("2")){
 				nextBtn.alpha = 1f;

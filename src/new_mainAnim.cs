@@ -133,8 +133,6 @@ public class new_mainAnim : MonoBehaviour {
 	}
 	
 	IEnumerator Move(){
-		if(SceneControl.instance != null)	SceneControl.instance.ThrowData(Application.loadedLevel + 1, string.Empty);
-
 		// The 2.5 s wait lets the fades (longest 1 s) and rain play before loading. The next scene
 		// is the next build index.
 		yield return new WaitForSeconds(2.5f);

@@ -109,15 +109,16 @@ public class HomeTests : GameTest
 		Assert.Equal("Home", Application.loadedLevelName);
 		Host.Run(1.4f);
 		Assert.Equal("1", Application.loadedLevelName);
-		Assert.True(WaitFor(() => server.Lines("scene").Length == 2));
-		Assert.StartsWith("scene scene=1&action=&time=", server.Lines("scene")[0]);
+		Assert.True(WaitFor(() => server.Lines("scene").Length > 0));
+		System.Threading.Thread.Sleep(300);
+		Assert.StartsWith("scene scene=1&action=&time=", Assert.Single(server.Lines("scene")));
 
 		main.CloseApplication();
 		Assert.True(Host.quit);
 	}
 
 	[Fact]
-	public void With_the_quiz_on_the_tap_at_Home_opens_the_quiz_instead ()
+	public void With_the_quiz_on_the_tap_at_Home_opens_the_quiz_instead_and_reopens_it_where_it_was_closed ()
 	{
 		StartServer();
 		Host.AddScene("Home", () => BuildHome(true));
@@ -125,10 +126,27 @@ public class HomeTests : GameTest
 		Host.LoadScene("Home");
 		Host.Frame();
 		new_mainAnim.instance.touchEnableSet();
+		StartQuestion start = GameObject.Find("Title").GetComponent<StartQuestion>();
+		QuizManager quiz = QuizManager.instance;
 
-		GameObject.Find("Title").GetComponent<StartQuestion>().StartQuestionInMain();
-		Assert.True(WaitFor(() => QuizManager.instance.board.alpha == 1f));
-		Assert.Equal(QuizDataLoader.instance.questionList[0].question, QuizManager.instance.QuestionLabel.text);
+		start.StartQuestionInMain();
+		Assert.True(WaitFor(() => quiz.board.alpha == 1f));
+		Assert.Equal(QuizDataLoader.instance.questionList[0].question, quiz.QuestionLabel.text);
+		int items = quiz.Table.transform.childCount;
+		QuizTests.Answer(true);
+		Assert.True(RunUntil(() => quiz.numberLabel.text == "2/3", 1f));
+		Input.PressKey(KeyCode.Escape);
+		Host.Frame();
+		Assert.Equal(0f, quiz.board.alpha);
+
+		start.StartQuestionInMain();
+		Assert.Equal(1f, quiz.board.alpha);
+		QuizTests.Answer(false);
+		Assert.True(WaitFor(() => quiz.numberLabel.text == "3/3"));
+		Assert.Equal(items, quiz.Table.transform.childCount);
+		Assert.True(quiz.isCorrect[0]);
+		Assert.True(WaitFor(() => server.Lines("answer").Length == 2));
+		Assert.Contains(server.Lines("answer"), a => a.Contains("question=1&correct=0"));
 		Assert.Empty(Host.errors);
 		Host.Run(3f);
 		Assert.Equal("Home", Application.loadedLevelName);

@@ -203,7 +203,7 @@ public class LessonFlowTests : GameTest
 	}
 
 	[Fact]
-	public void The_script_panel_scrolls_back_into_the_current_section_and_lights_the_labels_it_has_reached ()
+	public void The_script_panel_scrolls_back_into_the_current_section_lights_the_labels_it_has_reached_and_brings_OK_back_for_each_question ()
 	{
 		ScriptPanel script = null;
 		Load("4", () =>
@@ -216,7 +216,7 @@ public class LessonFlowTests : GameTest
 			ScriptLabel(row, 500, 2, 1);
 			ScriptLabel(row, 400, 3, 2);
 			script.FrameHeight = 300;
-			script.isQuestion = new[] { false, true, false };
+			script.isQuestion = new[] { false, true, true };
 			script.buttons = Add<UIPanel>("Buttons");
 			foreach (string name in new[] { "OK", "Check", "Next" }) Add<UIPanel>(name, script.buttons.gameObject);
 			script.scrollBar = Add<UIScrollBar>("ScrollBar");
@@ -242,12 +242,22 @@ public class LessonFlowTests : GameTest
 		Assert.False(script.scriptCol.enabled);
 		Assert.Equal(0f, GameObject.Find("Next").GetComponent<UIPanel>().alpha);
 
-		script.OKButton();
+		script.gameObject.SendMessage("OKButton");
 		Host.Run(0.1f);
 		Assert.Equal(3, script.State_get);
 		Assert.True(script.scriptCol.enabled);
+		Assert.Equal(0f, GameObject.Find("OK").GetComponent<UIPanel>().alpha);
 		Assert.Equal(1f, GameObject.Find("Next").GetComponent<UIPanel>().alpha);
 		Assert.Equal(1f, GameObject.Find("Label3").GetComponent<UILabel>().alpha);
+
+		// The last section is a question too: OK and Check come back for it.
+		Host.Run(0.6f);
+		Assert.Equal(1f, GameObject.Find("OK").GetComponent<UIPanel>().alpha);
+		Assert.Equal(1f, GameObject.Find("Check").GetComponent<UIPanel>().alpha);
+		Assert.Equal(0f, GameObject.Find("Next").GetComponent<UIPanel>().alpha);
+		script.gameObject.SendMessage("OKButton");
+		Host.Run(0.1f);
+		Assert.Equal(1f, GameObject.Find("Next").GetComponent<UIPanel>().alpha);
 		Assert.Empty(Host.errors);
 	}
 

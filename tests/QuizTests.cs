@@ -29,6 +29,7 @@ public class QuizTests : GameTest
 		quiz.nextBtn.gameObject.AddComponent<BoxCollider>();
 		UISprite item = Add<UISprite>("Item", prefabs);
 		item.gameObject.AddComponent<BoxCollider>();
+		item.gameObject.AddComponent<ClickAnswer>();
 		Add<UILabel>("Label", item.gameObject);
 		quiz.Item = item.gameObject;
 		quiz.Table = Go("Table");
@@ -75,13 +76,13 @@ public class QuizTests : GameTest
 		Add<EscapeSystem>("Escape");
 	}
 
-	static void Answer (bool right)
+	/// <summary>Taps the right or a wrong answer, then the check button.</summary>
+	public static void Answer (bool right)
 	{
 		QuizManager quiz = QuizManager.instance;
 		Question question = QuizDataLoader.instance.questionList[quiz.numberLabel.text[0] - '1'];
-		UILabel[] labels = quiz.Table.GetComponentsInChildren<UILabel>();
-		int choice = System.Array.FindIndex(labels, l => (l.text == question.answer[0]) == right);
-		quiz.OnClickAnswerButton(choice);
+		UILabel label = quiz.Table.GetComponentsInChildren<UILabel>().First(l => (l.text == question.answer[0]) == right);
+		label.transform.parent.gameObject.SendMessage("OnClick");
 		quiz.AnswerCheck();
 	}
 
