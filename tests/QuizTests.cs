@@ -77,7 +77,7 @@ public class QuizTests : GameTest
 	}
 
 	/// <summary>Taps the right or a wrong answer, then the check button.</summary>
-	public static void Answer (bool right)
+	internal static void Answer (bool right)
 	{
 		QuizManager quiz = QuizManager.instance;
 		Question question = QuizDataLoader.instance.questionList[quiz.numberLabel.text[0] - '1'];
