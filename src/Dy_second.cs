@@ -50,7 +50,7 @@ public class Dy_second : MonoBehaviour {
         //--------------------------
 
         if(b)
-		if(gameObject.transform.localPosition.x >20 || gameObject.transform.localEulerAngles.y>20 || gameObject.transform.localEulerAngles.y<-20){
+		if(gameObject.transform.localPosition.x >20 || (gameObject.transform.localEulerAngles.y>20 && gameObject.transform.localEulerAngles.y<340)){
 			b=false;
 			NGUI_ButtonNext.instance.Unlock();
 			NGUI_ButtonNext.instance.TwinkleStart();

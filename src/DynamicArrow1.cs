@@ -40,6 +40,7 @@ public class DynamicArrow1 : MonoBehaviour
 	public GameObject hexa1,hexa2,hexa3,hexa4,hexa5,hexa6;
 	
 	private Vector2 mousePos;
+	private bool mouseDown = false;
 	
 	
 	private float currentHeight;
@@ -66,8 +67,17 @@ public class DynamicArrow1 : MonoBehaviour
 		widthRange = currentWidth * 0.1f;
 	}
 	
+	// The button-down lasts one frame, which may run no physics step; Update keeps it for the next.
+	void Update ()
+	{
+		if(Input.GetMouseButtonDown(0))
+			mouseDown = true;
+	}
+	
 	void FixedUpdate ()
 	{	
+		bool pressed = mouseDown;
+		mouseDown = false;
 		presentDirect = movePoint.position - position.position;
 		angle = Vector3.Angle(lookDirect, presentDirect);
 		
@@ -158,7 +168,7 @@ public class DynamicArrow1 : MonoBehaviour
 		
 		if(clickOn)
 		{
-			if(!dodecagon && !click && Input.GetMouseButtonDown(0))
+			if(!dodecagon && !click && pressed)
 			{
 				Ray ray;
 				RaycastHit hitObj;

@@ -23,7 +23,7 @@ public class LabelAlpha : MonoBehaviour {
 
         thisLabel = GetComponent<UILabel>();
 
-        if (prState == SignalNum)
+        if (prState >= SignalNum)
         {
             thisLabel.alpha = 1;
         }

@@ -98,7 +98,8 @@ public class NGUI_ButtonNext : MonoBehaviour
     bool isBool = false;
     IEnumerator NextProcess()
     {
-        if (isBool == true)
+        // A click during a step waits until that step is done.
+        while (isBool == true)
             yield return null;
 
         isBool = true;
@@ -264,9 +265,8 @@ public class NGUI_ButtonNext : MonoBehaviour
             {
                 StartCoroutine(Delay(0.5f));
             }
-
-            isBool = false;
         }
+        isBool = false;
     }
 
     IEnumerator Delay(float f)

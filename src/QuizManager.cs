@@ -262,10 +262,11 @@ public class QuizManager : MonoBehaviour {
 		NextQuestion ();
 	}
 	public void NextQuestion() {
-		// After the last question the board closes and the results popup opens instead of
-		// advancing.
+		// After the last question qNum steps past it, the board closes and the results popup
+		// opens.
 		if (QuestionLenth - 1 <= qNum) {
 			//자세히보기 창 보여주기
+			qNum++;
 			OnClickCloseButton();
 			OpenPopupPanel();
 		} else {

@@ -24,6 +24,7 @@ public class TouchStart : MonoBehaviour
 	public bool Done = false;
 	
 	bool gaugeStart;
+	bool mouseDown;
 	public float gaugeValue;
 	public float Factor = 0.01f;
 	
@@ -56,12 +57,21 @@ public class TouchStart : MonoBehaviour
 		able = true;
 	}
 
+	// The button-down lasts one frame, which may run no physics step; Update keeps it for the next.
+	void Update()
+	{
+		if (Input.GetMouseButtonDown(0))
+			mouseDown = true;
+	}
+
 	/// <summary>
 	/// Runs at the fixed physics rate, so the gauge grows by Factor per physics step, not per
 	/// rendered frame.
 	/// </summary>
 	void FixedUpdate()
 	{
+		bool pressed = mouseDown;
+		mouseDown = false;
 		// While the script panel is open the time buttons are hidden, and the fact that they were
 		// visible is remembered so they can come back.
 		if(ScriptPanel.isOn)
@@ -87,7 +97,7 @@ public class TouchStart : MonoBehaviour
 		}
 		// Done is set on the first hit and never cleared here, so the planet can be charged only
 		// once per scene load.
-		if (Input.GetMouseButtonDown(0) && !Done && able ) 
+		if (pressed && !Done && able ) 
 		{
 			ray = Camera.main.ScreenPointToRay (Input.mousePosition);
 			Physics.Raycast (ray, out hit);

@@ -107,6 +107,8 @@ public class TutorialPanel : MonoBehaviour {
 		TutorialPanel.onFlag = false;
 		
 		this.CloseTutorial();
+		// The Count above must not mark the next tutorial closable early.
+		StopAllCoroutines();
 
 	}
 	

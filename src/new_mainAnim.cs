@@ -51,9 +51,9 @@ public class new_mainAnim : MonoBehaviour {
 	}
 	
 	public void titlePosition(){
-		// Raises the title 140 units from its current world position over 0.6 s; calling again
+		// Raises the title 140 units from its current local position over 0.6 s; calling again
 		// raises it further.
-		TweenPosition tw = TweenPosition.Begin(this.title, 0.6f, new Vector3(this.title.transform.position.x, this.title.transform.position.y + 140f, this.title.transform.position.z));
+		TweenPosition tw = TweenPosition.Begin(this.title, 0.6f, new Vector3(this.title.transform.localPosition.x, this.title.transform.localPosition.y + 140f, this.title.transform.localPosition.z));
 		tw.animationCurve = AnimationCurve.EaseInOut(0f, 0f, 1f, 1f);
 	}
 	
@@ -71,7 +71,7 @@ public class new_mainAnim : MonoBehaviour {
 		TweenAlpha tw = TweenAlpha.Begin(this.title, 0.5f, 0f);
 		tw.animationCurve = AnimationCurve.EaseInOut(0f, 0f, 1f, 1f);
 		// Moves 500 units up while fading, starting from wherever the title is now.
-		TweenPosition tw2 = TweenPosition.Begin(this.title, 1f, new Vector3(this.title.transform.position.x, this.title.transform.position.y + 500f, this.title.transform.position.z));
+		TweenPosition tw2 = TweenPosition.Begin(this.title, 1f, new Vector3(this.title.transform.localPosition.x, this.title.transform.localPosition.y + 500f, this.title.transform.localPosition.z));
 		tw2.animationCurve = AnimationCurve.EaseInOut(0f, 0f, 1f, 1f);
 	}
 	

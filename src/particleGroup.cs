@@ -53,6 +53,7 @@ public class particleGroup : MonoBehaviour
 			rV3 = v3;
 			
 			easeStart = false;
+			LerpFactor = 0;
 		}
 
 		if(easeStart)

@@ -157,15 +157,13 @@ public abstract class GameTest : IDisposable
 		Host.Frame();
 	}
 
-	/// <summary>Presses until a FixedUpdate has seen the press (not every frame has a physics step).</summary>
-	protected static void PressInFixedStep (Vector3 world, Func<bool> seen)
+	/// <summary>Presses on a frame that runs no physics step (one in six at the default rates), then
+	/// holds for one more frame.</summary>
+	protected static void PressBetweenSteps (Vector3 world)
 	{
-		for (int i = 0; i < 3 && !seen(); i++)
-		{
-			Release();
-			Press(world);
-		}
-		Assert.True(seen());
+		while (Time.frameCount % 6 != 0) Host.Frame();
+		Press(world);
+		Host.Frame();
 	}
 
 	protected void StartServer ()

@@ -147,6 +147,13 @@ public class HomeTests : GameTest
 		Assert.True(quiz.isCorrect[0]);
 		Assert.True(WaitFor(() => server.Lines("answer").Length == 2));
 		Assert.Contains(server.Lines("answer"), a => a.Contains("question=1&correct=0"));
+
+		QuizTests.Answer(true);
+		Assert.True(RunUntil(() => quiz.PopupPanel.alpha == 1f, 1f));
+		Input.PressKey(KeyCode.Escape);
+		Host.Frame();
+		start.StartQuestionInMain();
+		Assert.Equal(0f, quiz.board.alpha);
 		Assert.Empty(Host.errors);
 		Host.Run(3f);
 		Assert.Equal("Home", Application.loadedLevelName);

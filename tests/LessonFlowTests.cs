@@ -42,6 +42,8 @@ public class LessonFlowTests : GameTest
 		Assert.Equal(1, next.state);
 
 		next.gameObject.SendMessage("NextOnClick");
+		Host.Frame();
+		next.gameObject.SendMessage("NextOnClick");
 		Host.Run(0.1f);
 		Assert.True(next.panel.alpha > 0f);
 		Assert.True(RunUntil(() => next.state == 2, 1f));
@@ -49,9 +51,7 @@ public class LessonFlowTests : GameTest
 		Assert.Equal("nav_on", next.navi.dots[1].spriteName);
 		Assert.Equal("nav_off", next.navi.dots[0].spriteName);
 		Assert.True(RunUntil(() => next.panel.alpha <= 0f, 2f));
-
-		next.gameObject.SendMessage("NextOnClick");
-		Assert.True(RunUntil(() => next.Script[1].GetComponent<UIPanel>().alpha == 1f, 1f));
+		Assert.Equal(1f, next.Script[1].GetComponent<UIPanel>().alpha);
 		next.gameObject.SendMessage("NextOnClick");
 		Host.Run(0.5f);
 		Assert.Equal(2, next.state);

@@ -319,7 +319,8 @@ public class LessonTests : GameTest
 		Assert.True(GameObject.Find("Direct") != null);
 		Assert.False(NextUnlocked());
 
-		PressInFixedStep(Vector3.zero, () => arrow.click);
+		PressBetweenSteps(Vector3.zero);
+		Assert.True(arrow.click);
 		Point(new Vector3(0, 0, 4));
 		Host.Run(0.1f);
 		Release();
@@ -376,7 +377,8 @@ public class LessonTests : GameTest
 		Assert.True(third.hexa1.on);
 		Assert.False(arrow.go);
 
-		PressInFixedStep(arrow.transform.position, () => arrow.click);
+		PressBetweenSteps(arrow.transform.position);
+		Assert.True(arrow.click);
 		Point(arrow.transform.position + new Vector3(0, 0, 4));
 		Host.Run(0.1f);
 		Release();
@@ -624,7 +626,8 @@ public class LessonTests : GameTest
 		Host.Frame();
 		Assert.False(NextUnlocked());
 
-		PressInFixedStep(Vector3.zero, () => start.Done);
+		PressBetweenSteps(Vector3.zero);
+		Assert.True(start.Done);
 		Assert.True(start.bar.activeSelf);
 		Host.Run(0.5f);
 		Assert.InRange(start.gaugeValue, 0.2f, 0.3f);

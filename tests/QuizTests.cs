@@ -124,6 +124,9 @@ public class QuizTests : GameTest
 		Input.PressKey(KeyCode.Escape);
 		Host.Frame();
 		Assert.False(DescriptionManager.instance.isDescriptionActive);
+		quiz.ShowResultPanel();
+		Host.Frame();
+		Assert.Equal(3, ResultManager.instance.Table.transform.childCount);
 
 		Assert.True(WaitFor(() => server.Lines("answer").Length == 3));
 		string[] answers = server.Lines("answer");

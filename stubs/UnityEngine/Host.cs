@@ -187,6 +187,12 @@ namespace UnityEngine
 			return c;
 		}
 
+		internal static void StopCoroutines (MonoBehaviour owner)
+		{
+			coroutines.RemoveAll(c => c.owner == owner);
+			endOfFrame.RemoveAll(c => c.owner == owner);
+		}
+
 		// Runs the coroutine to its next yield and files it under what it waits for.
 		static void Step (Coroutine c)
 		{

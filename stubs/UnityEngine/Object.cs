@@ -151,6 +151,7 @@ namespace UnityEngine
 		{
 			return StartCoroutine((IEnumerator)Host.Method(GetType(), methodName, 0).Invoke(this, null));
 		}
+		public void StopAllCoroutines () { Host.StopCoroutines(this); }
 		public static void print (object message) { Debug.Log(message); }
 	}
 
