@@ -78,7 +78,7 @@ public class ResultManager : MonoBehaviour {
 		int panelPos = board.height - ReturnCaluculationValue (84) - ReturnCaluculationValue (32) - ReturnCaluculationValue (61) - confirmBtn.height;;
 		panel.clipRange = new Vector4(0, 0, board.width, panelPos);
 
-		// Rows from an earlier open go, so each question is listed once.
+		// Rows from an earlier open are removed, so each question is listed once.
 		for(int i = 0; i < Table.transform.childCount; i++)
 			Destroy (Table.transform.GetChild (i).gameObject);
 		for(int i = 0; i < QuestionLenth; i++)
