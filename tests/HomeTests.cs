@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J1 launch, J2 Home, J3 options, J13 credits.
+// Launch, Home, the options and the credits.
 public class HomeTests : GameTest
 {
 	new_mainAnim BuildHome (bool quizBoard = false)

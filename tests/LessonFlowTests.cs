@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J4: stepping a lesson, its tutorial and blur, the panels, Escape and the scene buttons.
+// Stepping a lesson, its tutorial and blur, the panels, Escape and the scene buttons.
 public class LessonFlowTests : GameTest
 {
 	static UIPanel Script (string name)

@@ -3,7 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J5 to J11: each lesson's own job.
+// The lessons: the globe, the colliding planets, the orbit, the velocity arrows, accretion, the
+// throw and fall, and the satellite and UFO.
 public class LessonTests : GameTest
 {
 	static GameObject Hidden (string name, GameObject parent = null)

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J12: the quiz scene against the quiz server stand-in.
+// The quiz scene against the quiz server stand-in.
 public class QuizTests : GameTest
 {
 	static UIPanel Panel (string name)
