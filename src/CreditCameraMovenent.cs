@@ -5,7 +5,7 @@ public class CreditCameraMovenent : MonoBehaviour {
 			 		time = 20;
 	private float 	ratio;
 	private Vector3 vector;
-	private bool 	b;
+	private bool 	moving;
 	void Start () {
 		if (targetPos != 0) {
 			// Speed in units per frame, assuming 60 frames per second: -4000 over 20 seconds gives
@@ -13,16 +13,16 @@ public class CreditCameraMovenent : MonoBehaviour {
 			ratio = targetPos/(time * 60);
 			print(ratio);
 			vector = new Vector3(0, targetPos, -360);
-			b = true;
+			moving = true;
 		}
 	}
 
 	void Update () {
-		if (b) {
+		if (moving) {
 			gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y + ratio, gameObject.transform.localPosition.z);
 			if (gameObject.transform.localPosition.y <= targetPos) {
 				print("bazinga");
-				b = false;
+				moving = false;
 			}
 		}
 	}

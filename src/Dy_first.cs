@@ -3,7 +3,7 @@ using UnityEngine;
 public class Dy_first : MonoBehaviour {
 	DynamicArrow1 firstA;
 	bool clicked = false;
-	bool b = true;
+	bool nextLocked = true;
 	public bool able = false;
 	bool isFlag = true;
 	public bool isActive = true;
@@ -14,7 +14,7 @@ public class Dy_first : MonoBehaviour {
 		// The next button stays locked and still until this object moves past local x 20.
 		NGUI_ButtonNext.instance.TwinkleEnd();
 		NGUI_ButtonNext.instance.Lock();
-		b = true;
+		nextLocked = true;
 		firstA = GetComponent<DynamicArrow1>();
 		firstA.clickOn = false;
 	}
@@ -50,10 +50,10 @@ public class Dy_first : MonoBehaviour {
 					control.Hide();
 				}
 			}
-			// b makes the unlock happen only once.
-			if(b){
+			// nextLocked makes the unlock happen only once.
+			if(nextLocked){
 				if(gameObject.transform.localPosition.x > 20f){
-					b = false;
+					nextLocked = false;
 					NGUI_ButtonNext.instance.Unlock();
 					NGUI_ButtonNext.instance.TwinkleStart();
 				}

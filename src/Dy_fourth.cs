@@ -39,7 +39,7 @@ public class Dy_fourth : MonoBehaviour {
         control.Show();
     }
 
-    bool b = true;
+    bool nextLocked = true;
 	// Update is called once per frame
 	void FixedUpdate () {
 
@@ -118,10 +118,10 @@ public class Dy_fourth : MonoBehaviour {
 			f+=Time.deltaTime;
 		}
 		// The next button unlocks once, 3 seconds after the first input.
-		if (b && f > 3f) {
+		if (nextLocked && f > 3f) {
 			NGUI_ButtonNext.instance.Unlock();
 			NGUI_ButtonNext.instance.TwinkleStart();
-			b=false;
+			nextLocked=false;
 		}
 	}
 	

@@ -13,13 +13,13 @@ public class Dy_second : MonoBehaviour {
         // The next button stays locked and dark until the user has moved the arrow.
         NGUI_ButtonNext.instance.TwinkleEnd();
 		NGUI_ButtonNext.instance.Lock();
-        b = true;
+        nextLocked = true;
         firstA = GetComponent<DynamicArrow1>();
         firstA.clickOn = false;
 
     }
 
-    bool b=true;
+    bool nextLocked=true;
 	// Update is called once per frame
 	void Update () {
 
@@ -49,9 +49,9 @@ public class Dy_second : MonoBehaviour {
         // ここまで
         //--------------------------
 
-        if(b)
+        if(nextLocked)
 		if(gameObject.transform.localPosition.x >20 || (gameObject.transform.localEulerAngles.y>20 && gameObject.transform.localEulerAngles.y<340)){
-			b=false;
+			nextLocked=false;
 			NGUI_ButtonNext.instance.Unlock();
 			NGUI_ButtonNext.instance.TwinkleStart();
 		}

@@ -18,7 +18,7 @@ public class Dy_third : MonoBehaviour {
     public PanelAppear fail;
     public hexaPart hexa1, hexa2, hexa3, hexa4, hexa5, hexa6;
     public TabScreenControl control;
-    private bool b = true;
+    private bool nextLocked = true;
 
     void Start() {
         NGUI_ButtonNext.instance.TwinkleEnd();
@@ -64,10 +64,10 @@ public class Dy_third : MonoBehaviour {
             // through state 0.
             if (state == 0 || state == 6) {
                 if (transform.localPosition.x >= -4.36f) {
-                    // b lets the next button unlock only once per run. On the first lap the state
-                    // 2 check fires first, so this branch fires only if b is set again.
-                    if (b && state == 6) {
-                        b = false;
+                    // nextLocked lets the next button unlock only once per run. On the first lap the
+                    // state 2 check fires first, so this branch fires only if nextLocked is set again.
+                    if (nextLocked && state == 6) {
+                        nextLocked = false;
                         NGUI_ButtonNext.instance.Unlock();
                         NGUI_ButtonNext.instance.TwinkleStart();
                     }
@@ -97,8 +97,8 @@ public class Dy_third : MonoBehaviour {
         }
         if (firstA.isCorect && state == 2) {
             if (transform.localPosition.z <= -1.12f) {
-                if (b && state == 2) {
-                    b = false;
+                if (nextLocked && state == 2) {
+                    nextLocked = false;
                     NGUI_ButtonNext.instance.Unlock();
                     NGUI_ButtonNext.instance.TwinkleStart();
                 }
@@ -170,6 +170,6 @@ public class Dy_third : MonoBehaviour {
         firstA.isCorect = true;
         state = 0;
         trail.enabled = true;
-        b = true;
+        nextLocked = true;
     }
 }

@@ -4,13 +4,13 @@ public class EscapeSystem : MonoBehaviour {
 	public 	NGUI_ButtonMenu menu;
 	public 	NGUI_Setting setting;
 	public 	NGUI_ButtonNext scriptNext;
-	private bool b;
+	private bool isHome;
 	private int SceneStart = 1;
 
 
 	void Start () {
 		if (Application.loadedLevelName.Contains("Home")) {
-			b = true;
+			isHome = true;
 		}
 	}
 	/// <summary>
@@ -29,7 +29,7 @@ public class EscapeSystem : MonoBehaviour {
 				} else {
 					Application.LoadLevel(Application.loadedLevel - 1);
 				}
-			} else if (b) {
+			} else if (isHome) {
 				if (new_mainAnim.instance.isActiveOption) {
 					print("1");
 					setting.Exit();

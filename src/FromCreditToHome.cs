@@ -4,12 +4,12 @@ public class FromCreditToHome : MonoBehaviour {
 	/// <summary>
 	/// Blocks repeat clicks so the scene change is reported and Home is loaded only once.
 	/// </summary>
-	bool b;
+	bool clicked;
 	public void OnClickEventListener() {
-		if (b) {
+		if (clicked) {
 			return;
 		}
-		b = true;
+		clicked = true;
 
 		if (SceneControl.instance != null) {
 			SceneControl.instance.ThrowData(0, "home");

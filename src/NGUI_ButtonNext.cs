@@ -35,7 +35,7 @@ public class NGUI_ButtonNext : MonoBehaviour
     public UIPanel successPanel;
     public UIPanel clearPanel;
 
-    bool b = false;
+    bool locked = false;
     public ReTry retry;
 
     public UIPanel panel;
@@ -79,11 +79,11 @@ public class NGUI_ButtonNext : MonoBehaviour
         isActiveBoard = true;
     }
     /// <summary>
-    /// Clicks are ignored while b is set by Lock.
+    /// Clicks are ignored while locked is set by Lock.
     /// </summary>
     void NextOnClick()
     {
-        if (b)
+        if (locked)
         {
             return;
         }
@@ -95,14 +95,14 @@ public class NGUI_ButtonNext : MonoBehaviour
         StartCoroutine(NextProcess());
     }
 
-    bool isBool = false;
+    bool isProcessing = false;
     IEnumerator NextProcess()
     {
         // A click during a step waits until that step is done.
-        while (isBool == true)
+        while (isProcessing == true)
             yield return null;
 
-        isBool = true;
+        isProcessing = true;
 
         //첫 화면에서 넘어갈 때 여기에 걸리는구만
         if (state == NaviNum && ScriptOn[state - 1] == false)
@@ -266,7 +266,7 @@ public class NGUI_ButtonNext : MonoBehaviour
                 StartCoroutine(Delay(0.5f));
             }
         }
-        isBool = false;
+        isProcessing = false;
     }
 
     IEnumerator Delay(float f)
@@ -277,7 +277,7 @@ public class NGUI_ButtonNext : MonoBehaviour
 
     public void Lock()
     {
-        // In scene 1 at state 2 the collider is disabled but b stays false, so a direct
+        // In scene 1 at state 2 the collider is disabled but locked stays false, so a direct
         // NextOnClick call is not blocked.
         if (Application.loadedLevelName.Contains("1") == true && state == 2)
         {
@@ -285,7 +285,7 @@ public class NGUI_ButtonNext : MonoBehaviour
         }
         else
         {
-            b = true;
+            locked = true;
         }
 
         btnCollider.enabled = false;
@@ -295,7 +295,7 @@ public class NGUI_ButtonNext : MonoBehaviour
     public void Unlock()
     {
         this.gameObject.GetComponent<UISprite>().color = new Color(1.0f, 1.0f, 1.0f);
-        b = false;
+        locked = false;
         btnCollider.enabled = true;
     }
 

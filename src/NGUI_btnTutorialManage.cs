@@ -12,20 +12,20 @@ public class NGUI_btnTutorialManage : MonoBehaviour
         // These methods write the "tutorial" key. A value of 1 makes NGUI_ButtonNext skip all
         // tutorials, and an unset key reads as 0, which means on.
         if (PlayerPrefs.GetInt("tutorial") == 0)
-            quizOn();
+            tutorialOn();
         else
-            this.quizOff();
+            this.tutorialOff();
     }
 
 
-    void quizOff()
+    void tutorialOff()
     {
         PlayerPrefs.SetInt("tutorial", 1);
         btn.spriteName = "btn_option_off";
         label.text = "OFF";
     }
 
-    void quizOn()
+    void tutorialOn()
     {
         PlayerPrefs.SetInt("tutorial", 0);
         btn.spriteName = "btn_option_on";
@@ -35,8 +35,8 @@ public class NGUI_btnTutorialManage : MonoBehaviour
     public void ButtonOnClick()
     {
         if (PlayerPrefs.GetInt("tutorial") == 0)
-            quizOff();
+            tutorialOff();
         else
-            this.quizOn();
+            this.tutorialOn();
     }
 }

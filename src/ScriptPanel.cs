@@ -18,7 +18,7 @@ public class ScriptPanel : MonoBehaviour {
 	private int LabelNum;
 	public bool[] isQuestion;
 	private int[] LabelHeights;
-	private bool b = true;
+	private bool waiting = true;
 	
 	public GameObject Table;
 	
@@ -31,8 +31,8 @@ public class ScriptPanel : MonoBehaviour {
 	private Vector3 originPosi;
 	
 	/// <summary>
-	/// Waits two frames so SetLabelHeight can fill LabelHeights first; b keeps FixedUpdate idle
-	/// meanwhile.
+	/// Waits two frames so SetLabelHeight can fill LabelHeights first; waiting keeps FixedUpdate
+	/// idle meanwhile.
 	/// </summary>
 	IEnumerator Start () {
 		thisPanel = this.GetComponent<UIPanel>();
@@ -48,7 +48,7 @@ public class ScriptPanel : MonoBehaviour {
 		yield return new WaitForEndOfFrame();
 		yield return new WaitForEndOfFrame();
 		
-		b = false;
+		waiting = false;
 
 		nextBtn.alpha = 0f;
 
@@ -87,7 +87,7 @@ public class ScriptPanel : MonoBehaviour {
 	}
 	
 	void FixedUpdate () {
-		if(b)	return;
+		if(waiting)	return;
 		State_get = State;
 		if(buttonOn){
 			scriptCol.enabled = false;

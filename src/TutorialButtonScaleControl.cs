@@ -6,7 +6,7 @@ public class TutorialButtonScaleControl : MonoBehaviour {
 	private int height;
 	private int count;
 	private int pixel = 2;
-	private bool b = true;
+	private bool growing = true;
 
 	/// <summary>
 	/// Waits one frame so the sprite's size is final, then keeps that size as the baseline that
@@ -40,10 +40,10 @@ public class TutorialButtonScaleControl : MonoBehaviour {
 	/// </summary>
 	IEnumerator ScaleControl() {
 		if (count == 20) {
-			b = !b;
+			growing = !growing;
 			count = 0;
 		}
-		if (b) {
+		if (growing) {
 			GetComponent<UISprite>().width += 1;
 			GetComponent<UISprite>().height += 1;
 		} else {

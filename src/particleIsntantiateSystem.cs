@@ -19,7 +19,7 @@ public class particleIsntantiateSystem : MonoBehaviour
 
     private GameObject clone;
     private int count;
-    private bool b = true;
+    private bool firstClick = true;
 
 
     /// <summary>
@@ -28,8 +28,8 @@ public class particleIsntantiateSystem : MonoBehaviour
     public void OnClick()
     {
 	// The alarm starts only on the first click; later clicks only add particles.
-	if(b){
-	    b = false;
+	if(firstClick){
+	    firstClick = false;
 	    alarm.StartAlarm ();
 	}
 	    
