@@ -54,7 +54,7 @@ public class MainCameraWork : MonoBehaviour {
 	void Start() {
 		intro = PlayerPrefs.GetInt("Intro");
 		if(intro == 1){
-			ui_bus.gameObject.SetActive(true);
+			ui_bus.SetActive(true);
 		}
 		nextFlag = true;
 		// Starting at 2 keeps the counters above 1 so the first nextFlag pass goes straight to the
@@ -99,7 +99,7 @@ public class MainCameraWork : MonoBehaviour {
 			imageBus.transform.localPosition = Vector3.Lerp(new Vector3(0.6679035f, -122.2263f, 0f), new Vector3(-7.8f, 32.5f, 0f), initSizeFactor);
 			imageBus.transform.localScale = Vector3.Lerp(new Vector3(0.71f, 0.71f, 0.71f), new Vector3(2f, 2f, 2f), initSizeFactor);
 			imageBus.alpha = 1f - initOpacityFactor;
-			gyroBus.GetComponent<UIPanel>().alpha = initOpacityFactor;
+			gyroBus.alpha = initOpacityFactor;
 		}
 
 		// Gyro-driven swinging only runs inside the bus scene, after the next step has finished

@@ -35,7 +35,7 @@ public class NGUI_btnSoundManage : MonoBehaviour
     }
     public void ButtonOnClick()
     {
-        MonoBehaviour.print("ButtonOnClick");
+        print("ButtonOnClick");
         if (SceneControl.instance != null)
         {
             if (PlayerPrefs.GetInt("sound") == 0)

@@ -82,7 +82,7 @@ public class particleIsntantiateSystem : MonoBehaviour
 	clone.transform.localScale = new Vector3(scale, scale, scale);
 	// Assigning transform.parent keeps world position, so the random spawn point is kept.
 	clone.transform.parent = parent.transform;
-	clone.gameObject.name = "p " + particleNum;
+	clone.name = "p " + particleNum;
     }
 
     /// <summary>
@@ -95,84 +95,75 @@ public class particleIsntantiateSystem : MonoBehaviour
             case 1:
                 // Incremented before spawning, so ids start at 1 and rise across clicks.
                 particleNum++;
-                GameObject clone1 = Instantiate(particle, 
+                return Instantiate(particle, 
                                         new Vector3(Random.Range(-horL, -ver), 
                                                     Random.Range(-verL, verL), 
                                                     Random.Range(-horL, -hor)),
                                 Quaternion.identity) as GameObject;
-                return clone1;
 
             case 2:
                 particleNum++;
-                GameObject clone2 = Instantiate(particle, 
+                return Instantiate(particle, 
                                         new Vector3(Random.Range(-ver, ver), 
                                                     Random.Range(-verL, verL), 
                                                     Random.Range(-horL, -hor)),
                                 Quaternion.identity) as GameObject;
-                return clone2;
 
             case 3:
                 particleNum++;
-                GameObject clone3 = Instantiate(particle, 
+                return Instantiate(particle, 
                             new Vector3(Random.Range(ver, verL), 
                                         Random.Range(-verL, verL), 
                                         Random.Range(-horL, -hor)),
                                     Quaternion.identity) as GameObject;
-                return clone3;
 
             case 4:
                 particleNum++;
-                GameObject clone4 = Instantiate(particle, 
+                return Instantiate(particle, 
                                         new Vector3(Random.Range(-horL, -ver), 
                                                     Random.Range(-verL, verL), 
                                                     Random.Range(-hor, hor)),
                                 Quaternion.identity) as GameObject;
-                return clone4;
 
             case 5:
                 particleNum++;
-                GameObject clone5 = Instantiate(particle, 
+                return Instantiate(particle, 
                                         new Vector3(Random.Range(-ver, ver), 
                                                     Random.Range(-verL, verL), 
                                                     Random.Range(-hor, hor)),
                                 Quaternion.identity) as GameObject;
-                return clone5;
 
             case 6:
                 particleNum++;
-                GameObject clone6 = Instantiate(particle, 
+                return Instantiate(particle, 
                             new Vector3(Random.Range(ver, verL), 
                                         Random.Range(-verL, verL), 
                                         Random.Range(-hor, hor)),
                                     Quaternion.identity) as GameObject;
-                return clone6;
 
             case 7:
                 particleNum++;
-                GameObject clone7 = Instantiate(particle, 
+                return Instantiate(particle, 
                                         new Vector3(Random.Range(-horL, -ver), 
                                                     Random.Range(-verL, verL), 
                                                     Random.Range(hor, horL)),
                                 Quaternion.identity) as GameObject;
-                return clone7;
 
             case 8:
                 particleNum++;
-                GameObject clone8 = Instantiate(particle, 
+                return Instantiate(particle, 
                                         new Vector3(Random.Range(-ver, ver), 
                                                     Random.Range(-verL, verL), 
                                                     Random.Range(hor, horL)),
                                 Quaternion.identity) as GameObject;
-                return clone8;
 
             case 9:
                 particleNum++;
-                GameObject clone9 = Instantiate(particle, 
+                return Instantiate(particle, 
                             new Vector3(Random.Range(ver, verL), 
                                         Random.Range(-verL, verL), 
                                         Random.Range(hor, horL)),
                                     Quaternion.identity) as GameObject;
-                return clone9;
 
             default:
                 return null;
