@@ -23,7 +23,7 @@ public class Dy_fourth : MonoBehaviour {
     bool anim = false;
     Vector3 axis;
     Vector3 end;
-    const float PI = 3.14159f;
+    const float PI = Mathf.PI;
     public Transform[] dodeMarker;
 
     float f = 0;

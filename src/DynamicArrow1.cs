@@ -91,7 +91,7 @@ public class DynamicArrow1 : MonoBehaviour
 		{
 			// Sticking needs the move point at least 1.7 out, 55 to 65 degrees off lookDirect, and
 			// on one side of it (within 90 degrees of the up-cross-lookDirect perpendicular).
-			if(movePoint.localPosition.magnitude>=1.7 && angle>=55 && angle<=65 && Vector3.Angle(Vector3.Cross(new Vector3(0,1,0),lookDirect),presentDirect)<=90)
+			if(movePoint.localPosition.magnitude>=1.7 && angle>=55 && angle<=65 && Vector3.Angle(Vector3.Cross(Vector3.up,lookDirect),presentDirect)<=90)
 				stick = true;
 			else
 				stick = false;
@@ -134,7 +134,7 @@ public class DynamicArrow1 : MonoBehaviour
 			position.LookAt(lookPoint);
 			// The side test signs the bend, so dragging left and right bend opposite ways; 1.7
 			// scales angle, e.g. 30 degrees becomes a bend of 51.
-			if(Vector3.Angle(Vector3.Cross(new Vector3(0,1,0),lookDirect),presentDirect)>90)
+			if(Vector3.Angle(Vector3.Cross(Vector3.up,lookDirect),presentDirect)>90)
 				angle *= 1.7f;
 			else
 				angle *= -1.7f;

@@ -24,7 +24,7 @@ public class MainCameraLookAt : MonoBehaviour {
 
 		// With factor 0 the object sits at the origin, with factor 1 on the target; e.g. factor
 		// 0.5 and a target at (4, 2, 0) gives (2, 1, 0).
-		transform.position = Vector3.Lerp(new Vector3(0f, 0f, 0f), endPosition, mainCameraWork.factor);
+		transform.position = Vector3.Lerp(Vector3.zero, endPosition, mainCameraWork.factor);
 		mainCamera.transform.position = new Vector3(transform.position.x, transform.position.y, mainCamera.transform.position.z);
 	}
 }

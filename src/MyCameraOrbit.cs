@@ -16,8 +16,8 @@ public class MyCameraOrbit : MonoBehaviour {
     private float yMinLimit = -50;
     private float yMaxLimit = 50;
 
-    private Vector2 prevPos = new Vector2(0, 0);
-    private Vector2 prevPos2 = new Vector2(0, 0);
+    private Vector2 prevPos = Vector2.zero;
+    private Vector2 prevPos2 = Vector2.zero;
 
     private float x = 0;
     private float y = 0;

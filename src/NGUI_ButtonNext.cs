@@ -294,7 +294,7 @@ public class NGUI_ButtonNext : MonoBehaviour
 
     public void Unlock()
     {
-        this.gameObject.GetComponent<UISprite>().color = new Color(1.0f, 1.0f, 1.0f);
+        this.gameObject.GetComponent<UISprite>().color = Color.white;
         locked = false;
         btnCollider.enabled = true;
     }

@@ -63,7 +63,7 @@ public class ObjectListSystem : MonoBehaviour {
 	/// retargets the centre marker.
 	/// </summary>
 	public static Vector3 CenterPosition(int i){
-		Vector3 result = new Vector3 (0, 0, 0);
+		Vector3 result = Vector3.zero;
 		float totalMass = 0;
 		foreach (NewtonBody body in instance.bodies [i]) {
 			result += body.mass * body._transform.position;

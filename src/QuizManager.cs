@@ -29,7 +29,7 @@ public class QuizManager : MonoBehaviour {
 	private UILabel[]			answerLabel;
 	private BoxCollider[]		answerCollider;
 	private bool[]				isOnClicked;
-	private Color				normalColor	= new Color(1f, 1f, 1f),
+	private Color				normalColor	= Color.white,
 							   	checkColor  = new Color(0.296f, 0.257f, 0.054f);
 	public bool[]				isCorrect;
 

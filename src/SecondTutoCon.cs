@@ -13,14 +13,14 @@ public class secondTutoCon : MonoBehaviour {
 		beFactor = preFactor = camWork.factor;
 	}
 	/// <summary>
-	/// done is set when the camera goes from STATE_BUS (1) back to 0, then labels change each time
-	/// factor reaches exactly 1.
+	/// done is set when the camera goes from STATE_BUS back to STATE_START, then labels change each
+	/// time factor reaches exactly 1.
 	/// </summary>
 	void Update () {
 		preState = camWork.STATE;
 		preFactor = camWork.factor;
 		if(done == false){
-			if(beState == 1 && preState == 0){
+			if(beState == camWork.STATE_BUS && preState == camWork.STATE_START){
 				done = true;
 			}
 		}

@@ -16,7 +16,7 @@ public class TouchManage : MonoBehaviour {
 	/// (factor exactly 1) and the bus UI is hidden.
 	/// </summary>
 	void Update(){
-		if(camWork.STATE == 0){
+		if(camWork.STATE == camWork.STATE_START){
 			Able = true;
 		}
 		if(Able){

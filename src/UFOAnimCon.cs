@@ -14,7 +14,7 @@ public class UFOAnimCon : MonoBehaviour {
 	
 	public Gravity gravity;
 
-	Color startC = new Color(1,1,1);
+	Color startC = Color.white;
 	Color endC = new Color(0.6f,0.6f,0.6f);
 
 	void Start () 

@@ -49,7 +49,7 @@ public class arrowLength_seconds : MonoBehaviour {
 		if(centerBody.mass != 0f)
 			acceleration.localScale = new Vector3(2f,accelMag,accelMag);
 		else
-			acceleration.localScale = new Vector3(0.0f,0.0f,0.0f);
+			acceleration.localScale = Vector3.zero;
 
 
 		// The movement arrow length is the hypotenuse of the 0.5-scaled speed and the

@@ -22,7 +22,7 @@ public class gyroTest : MonoBehaviour {
 		point = Input.gyro.gravity;
 		// Nearly flat phone: the target drops to straight below instead of following the tilt.
 		if (Mathf.Abs(Input.gyro.gravity.z) > 0.9f) {
-			target.position = new Vector3(0f, -1f, 0f);
+			target.position = Vector3.down;
 		}
 		else {
 			// Gravity x and y are scaled by 5 so the target moves over a useful range.
